@@ -1,0 +1,27 @@
+// The start: runs the game and reads typed lines, from a terminal or a file, until quit.
+using System;
+
+public static class Program
+{
+    public static void Main()
+    {
+        Console.WriteLine("commands: " + Host.Commands);
+        Console.Write(Host.Start());
+        string line;
+        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+        {
+            if (line.Trim().Length == 0 || line.StartsWith("#"))
+                continue;
+            if (Console.IsInputRedirected)
+                Console.WriteLine("> " + line);
+            try
+            {
+                Console.Write(Host.Run(line));
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + (e.InnerException ?? e).Message);
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Hunt {
+	public interface IPresenter {
+		void OnHome();
+		bool OnHunt();
+		void CreatureCatched();
+	}
+}
