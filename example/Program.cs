@@ -8,9 +8,10 @@ public static class Program
         Console.WriteLine("commands: " + Host.Commands);
         Console.Write(Host.Start());
         string line;
-        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+        // Text after # is a comment.
+        while ((line = Console.ReadLine()?.Split('#')[0].Trim()) != null && line != "quit")
         {
-            if (line.Trim().Length == 0 || line.StartsWith("#"))
+            if (line.Length == 0)
                 continue;
             if (Console.IsInputRedirected)
                 Console.WriteLine("> " + line);
