@@ -16,9 +16,7 @@ namespace UnityEngine
     {
         Began,
         Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public struct Touch
@@ -76,10 +74,6 @@ namespace UnityEngine
         private readonly int requestedWidth = 1280;
         private readonly int requestedHeight = 720;
         private int playFrame = -1;
-
-        public WebCamTexture()
-        {
-        }
 
         public WebCamTexture(string deviceName)
         {

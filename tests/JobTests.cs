@@ -74,7 +74,7 @@ public class JobTests : GameTest
         Play("press OnHunt", "down 540 200");
         Assert.Equal(4, PlayerSettings.totalBall);
 
-        Assert.Contains("texts: Dinosaurs", Play("press OnHome", "press OnSettings", "press OnChooseGame"));
+        Assert.Contains("texts: Dinosaurs", Play("wait 0.1", "press OnHome", "open ThemeChecker"));
         string screen = Play("press Dinosaurs");
 
         Assert.Contains("[Menu]", screen);
