@@ -23,6 +23,8 @@ public static class Host
     /// <summary>A 1080 x 1920 phone with a gyroscope and one back-facing camera starts the game.</summary>
     public static string Start()
     {
+        UnityEngine.Screen.width = 1080;
+        UnityEngine.Screen.height = 1920;
         SystemInfo.supportsGyroscope = true;
         WebCamTexture.devices = new[] { new WebCamDevice { name = "Back Camera", isFrontFacing = false } };
         Turn(0f);

@@ -42,6 +42,7 @@ namespace UnityEngine
                 Engine.destroys.Add((gameObject, Time.time + t));
         }
 
+        /// <summary>Keeps the object, with the children it has now, when a scene loads.</summary>
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject root = target as GameObject ?? ((Component)target).gameObject;

@@ -35,6 +35,7 @@ public class RuleTests : GameTest
         Play("press OnHunt");
 
         Assert.Contains("texts: X5", Play("down 900 200", "up 900 600"));
+        Assert.Contains("texts: X5", Play("down 180 200", "up 180 600"));
         Assert.Contains("texts: X5", Play("down 540 1600", "up 540 1800"));
         Assert.Equal(5, PlayerSettings.totalBall);
     }
