@@ -85,7 +85,7 @@ namespace UnityEngine
             this.requestedHeight = requestedHeight;
         }
 
-        public bool isPlaying { get { return playFrame >= 0; } }
+        private bool isPlaying { get { return playFrame >= 0; } }
         public int width { get { return isPlaying && Engine.frame > playFrame ? requestedWidth : 16; } }
         public int height { get { return isPlaying && Engine.frame > playFrame ? requestedHeight : 16; } }
         public int videoRotationAngle { get { return 0; } }
