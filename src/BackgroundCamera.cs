@@ -33,4 +33,11 @@ public class BackgroundCamera : MonoBehaviour {
 		float videoAspectRatio = (float)cam.width /(float)cam.height;
 		arf.aspectRatio = videoAspectRatio;
 	}
+
+	void OnDestroy () {
+		if (cam != null)
+		{
+			cam.Stop();
+		}
+	}
 }

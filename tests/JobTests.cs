@@ -32,11 +32,17 @@ public abstract class GameTest : IDisposable
         return shown;
     }
 
-    /// <summary>Swipes from the ball towards the radar point, which is where the creature is.</summary>
-    protected static void ThrowAtRadarPoint(string screen)
+    /// <summary>The radar point's bearing in degrees, clockwise from straight up: where the creature is.</summary>
+    protected static double RadarHeading(string screen)
     {
         Match point = Regex.Match(screen, @"RadarPoint at \((\S+), (\S+)\)");
-        double angle = Math.Atan2(double.Parse(point.Groups[1].Value), double.Parse(point.Groups[2].Value));
+        return Math.Atan2(double.Parse(point.Groups[1].Value), double.Parse(point.Groups[2].Value)) * 180 / Math.PI;
+    }
+
+    /// <summary>Swipes from the ball towards a bearing in degrees.</summary>
+    protected static void Throw(double heading)
+    {
+        double angle = heading * Math.PI / 180;
         // The touchpad measures in its own widths and heights.
         Play("down 540 500", $"up {540 + 216 * Math.Sin(angle):0.##} {500 + 384 * Math.Cos(angle):0.##}");
     }
@@ -139,31 +145,39 @@ public class JobTests : GameTest
         Assert.Contains("Radar/RadarPoint at", screen);
         int creature = PlayerSettings.activeCreature;
 
-        ThrowAtRadarPoint(screen);
+        Throw(RadarHeading(screen));
         Assert.Equal(4, PlayerSettings.totalBall);
         screen = Play("wait 2.5");
 
         Assert.Contains("[Info]", screen);
         Assert.Equal(new[] { creature, -1, -1, -1 }, PlayerSettings.collection);
         Assert.Equal(1, PlayerSettings.catched[0]);
+
+        // Turned just past the creature, so it is a little left of straight up; a throw a little right still reaches it.
+        Play($"turn {RadarHeading(Play("press OnClose", "wait 4.1")) + 3:0.##}");
+        Throw(3);
+        Assert.Contains("[Info]", Play("wait 2.5"));
     }
 
     [Fact]
     public void Hunt2dCreatureInSightWhenTurnedToItAndMissResumes()
     {
         Host.Start();
-        string screen = Play("press OnHunt", "wait 4.1");
-        Match point = Regex.Match(screen, @"RadarPoint at \((\S+), (\S+)\)");
-        double heading = Math.Atan2(double.Parse(point.Groups[1].Value), double.Parse(point.Groups[2].Value)) * 180 / Math.PI;
+        double heading = RadarHeading(Play("press OnHunt", "wait 4.1"));
 
         Assert.Contains("View/Creature [", Play($"turn {heading:0}"));
         Assert.DoesNotContain("View/Creature [", Play($"turn {heading + 180:0}"));
 
         Assert.Contains("sound: close", Play("down 540 500", "up 900 500"));
-        screen = Play("wait 1");
+        string screen = Play("wait 1");
         Assert.Contains("[Hunt]", screen);
         Assert.Contains("texts: X4", screen);
+        Assert.Contains("Ball at (0, -760)", screen);
         Assert.Contains("[Menu]", Play("press OnHome"));
+
+        // Without the camera system, Home still leaves.
+        UnityEngine.Object.Destroy(GameObject.Find("WebCamSystem"));
+        Assert.Contains("[Menu]", Play("press OnHunt", "press OnHome"));
     }
 
     [Fact]
@@ -187,7 +201,8 @@ public class JobTests : GameTest
         GameConfig.Instance.is2d = false;
         Assert.Contains("Dinosaur(Clone) [", Play("press OnHunt", "wait 4.1"));
 
-        Assert.Contains("texts: Keep search... | 4", Play("swipe 540 300 600 900"));
+        // A second swipe while the ball flies spends nothing.
+        Assert.Contains("texts: Keep search... | 4", Play("swipe 540 300 600 900", "swipe 540 300 600 900"));
         Assert.True(UnityEngine.Object.FindObjectsOfType<EasyThrowing>()[0].GetComponent<Rigidbody>().useGravity);
         string screen = Play("hit", "wait 2.1");
 
@@ -207,6 +222,13 @@ public class JobTests : GameTest
 
         Assert.Contains("popup: BallGotPref", screen);
         Assert.Contains("texts: Keep search... | 3", screen);
+
+        // Without the camera system, the ad is still offered and Home still leaves.
+        UnityEngine.Object.Destroy(GameObject.Find("WebCamSystem"));
+        PlayerSettings.totalBall = 0;
+        Assert.Contains("popup: BallGetPref", Play("press OnButton 0", "wait 0.1", "press OnHome", "press OnHunt", "swipe 540 300 540 900"));
+        Assert.Contains("popup: BallGotPref", Play("press OnButton 0"));
+        Assert.Contains("[Menu]", Play("press OnButton 0", "press OnHome"));
     }
 
     [Fact]

@@ -40,8 +40,8 @@ namespace Hunt
                     if (Input.GetTouch(0).phase == TouchPhase.Ended)
                     {
                         // Screen y grows upward, so only a swipe that ends above where it began
-                        // throws, and only while the presenter reports a hunt.
-                        if (lastMouseY < Input.GetTouch(0).position.y  && _presenter.OnHunt()==true)
+                        // throws, and only while no ball is flying and the presenter reports a hunt.
+                        if (lastMouseY < Input.GetTouch(0).position.y  && !throwing && _presenter.OnHunt()==true)
                         {
                            ThrowBall(Input.GetTouch(0).position);
                         }
@@ -67,6 +67,7 @@ namespace Hunt
             // Centred horizontally, 13% up from the bottom, at five times the near clip distance.
             transform.position = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.13f, Camera.main.nearClipPlane * 5));
             newPosition = transform.position;
+            throwing = false;
             // Gravity off and zero velocities keep the ball held still until the next throw.
             rb.useGravity = false;
             rb.velocity = Vector3.zero;
@@ -82,6 +83,7 @@ namespace Hunt
         {
            
             rb.useGravity = true;
+            throwing = true;
 
             // Swipe height as a percentage of screen height: 400 px on a 2000 px screen gives 20,
             // so the upward force is throwSpeed × 20.

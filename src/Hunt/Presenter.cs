@@ -48,10 +48,15 @@ namespace Hunt {
 			if( webCamSys != null ) {
 				webCamManager = webCamSys.GetComponent<WebCamera.WebCamManager>();
 			}
-			if( webCamManager == null ) { return; }
+			// With no manager or no back-facing camera the index is -1 and the camera counts as
+			// ready at once, so OnHome and LoadInfoScene skip UnLink, and the ball popup skips
+			// Stop and Play.
+			if( webCamManager == null ) {
+				currentWebCamIndex = -1;
+				isCameraDone = true;
+				return;
+			}
 
-			// With no back-facing camera the index is -1 and the camera counts as ready at once,
-			// so OnHome and LoadInfoScene skip UnLink.
 			if( !webCamManager.IndexBackFacingDevice.Length.Equals( 0 ) ) {
 
 				currentWebCamIndex = webCamManager.IndexBackFacingDevice[0];
@@ -141,7 +146,9 @@ namespace Hunt {
 
 				// The camera and touch stay off while the popup is up. AdsWached turns both back
 				// on whether or not the ad completed.
-				webCamManager.Stop();
+				if( !currentWebCamIndex.Equals( -1 ) ) {
+					webCamManager.Stop();
+				}
 				viewer.AllowTouch( false );
 
 				PopUpWindows.PopUpManager.Instance.Show
@@ -159,7 +166,10 @@ namespace Hunt {
 			// The scene change waits until the effect finishes and calls back.
 			effectManager.Play( LoadInfoScene );
 
-			Sound.Instance.SoundPlay( SoundSettings.Instance.catch_ );
+			//sound
+			if( PlayerSettings.isSound ) {
+				Sound.Instance.SoundPlay( SoundSettings.Instance.catch_ );
+			}
 		}
 		private void LoadInfoScene() {
 			viewer.SetCreature( false );
@@ -200,7 +210,9 @@ namespace Hunt {
 				viewer.PrintTotalBall( PlayerSettings.totalBall );
 			}
 
-			webCamManager.Play( currentWebCamIndex );
+			if( !currentWebCamIndex.Equals( -1 ) ) {
+				webCamManager.Play( currentWebCamIndex );
+			}
 			viewer.AllowTouch( true );
 		}
 		//ok click after ball reward

@@ -119,10 +119,11 @@ namespace Hunt2d
             if(flyingTime >= 1f)
             {
                // State is reset before the callback, so the callback may start a new flight with
-               // BallLerp.
+               // BallLerp. The ball stays where the callback leaves it.
                isFlying = false;
                flyingTime = 0f;
                ballDoneCallback();
+               return;
             }
 
             // The flight starts at the local origin, not at startPos.

@@ -54,13 +54,15 @@ namespace Hunt2d
 			if (cam != null)
 				webCamManager = cam.GetComponent<WebCamera.WebCamManager>();
 
+			// With no manager or no back-facing camera, the index is -1 and the camera counts as
+			// done at once, so OnHome can still leave.
 			if (webCamManager == null)
 			{
+				currentWebCamIndex = -1;
+				isCameraDone = true;
 				return;
 			}
 	
-			// With no back-facing camera, the index is -1 and the camera counts as done at once,
-			// so OnHome can still leave.
 			if (!webCamManager.IndexBackFacingDevice.Length.Equals(0))
 			{
 				currentWebCamIndex = webCamManager.IndexBackFacingDevice[0];
@@ -163,8 +165,10 @@ namespace Hunt2d
 
 				float creatureAngle = creatureEnvironment.GenegalAngle;
 				float deltaAngle = creatureAngle - angle;
-				// 0.035 of a turn is about 12.6 degrees either side of the creature.
-				if (Mathf.Abs(deltaAngle) < 0.035f)
+				// 0.035 of a turn is about 12.6 degrees either side of the creature, also across
+				// straight up, where the difference is nearly a whole turn. Only a creature on stage
+				// can be caught.
+				if (creatureEnvironment.IsCrearureOnStage && (Mathf.Abs(deltaAngle) < 0.035f || Mathf.Abs(deltaAngle) > 1f - 0.035f))
 				{
 					if(PlayerSettings.isSound)
 					{
@@ -187,7 +191,10 @@ namespace Hunt2d
 		{
 			PutCreatureToCollection(PlayerSettings.activeCreature);
 			effectManager.Play(LoadInfoScene);
-			Sound.Instance.SoundPlay(SoundSettings.Instance.catch_);
+			if (PlayerSettings.isSound)
+			{
+				Sound.Instance.SoundPlay(SoundSettings.Instance.catch_);
+			}
 		}
 
 		private void LoadInfoScene()
