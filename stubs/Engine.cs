@@ -282,8 +282,6 @@ namespace UnityEngine
             if (gameObject.destroyed)
                 return;
             gameObject.destroyed = true;
-            foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>())
-                behaviour.Call("OnDestroy");
             foreach (Transform child in gameObject.transform.children.ToList())
                 DestroyNow(child.gameObject);
             gameObject.transform.SetParent(null);
