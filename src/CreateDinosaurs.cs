@@ -19,7 +19,7 @@ public class CreateDinosaurs : MonoBehaviour     {
     bool destroyDinosour = false;
     float numZ;
    private float timer;
-   private bool soundEfect;
+   private bool soundEffect;
    private int chooseNum;
     void Start ()
     
@@ -33,12 +33,12 @@ public class CreateDinosaurs : MonoBehaviour     {
         destroyDinosour = false;
         audSource = GetComponent<AudioSource>();
         timer = 1;
-        soundEfect = false;
+        soundEffect = false;
     }
     
     void Update() {
-        if (soundEfect) {
-            RadarSoundEfect();
+        if (soundEffect) {
+            RadarSoundEffect();
         }
         else {
             audSource.Stop();
@@ -56,14 +56,14 @@ public class CreateDinosaurs : MonoBehaviour     {
             ChooseRandomDiapazon();
             MakeRandomDinosour();
             MakeRadarPoint();
-            soundEfect = true;
+            soundEffect = true;
         }
         else {
             // Turning off also silences the beep, because Update stops the source every frame
             // while the flag is false.
             Destroy(newDinosour, 0);
             Destroy(newRadarPrefab, 0);
-            soundEfect = false;
+            soundEffect = false;
         }
 }
      public void MakeRandomDinosour()
@@ -94,7 +94,7 @@ public class CreateDinosaurs : MonoBehaviour     {
             numZ = numZ2;
         }
     }
-    public void RadarSoundEfect() {
+    public void RadarSoundEffect() {
         // Counts down in seconds, so the beep repeats about once a second. The timer is not reset
         // on activation.
         timer -= Time.deltaTime;

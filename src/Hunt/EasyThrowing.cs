@@ -16,10 +16,10 @@ namespace Hunt
         public float throwSpeed;
         private Rigidbody rb;
         private Vector3 newPosition;       
-        private IView viewr;
+        private IView viewer;
         private AudioSource source;
         private IPresenter _presenter;
-        private bool isTochable;
+        private bool isTouchable;
         private GameObject newDinosour;
         private float leftTime = 3f;
         public AudioClip[] clips;
@@ -33,7 +33,7 @@ namespace Hunt
 
         void Update()
         {
-            if (isTochable==true)
+            if (isTouchable==true)
             {
                 if (Input.touchCount == 1)
                 {
@@ -131,7 +131,7 @@ namespace Hunt
 
         public void AllowTouch(bool isTouchable)
         {
-            this.isTochable = isTouchable;
+            this.isTouchable = isTouchable;
         }
 
     }

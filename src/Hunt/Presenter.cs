@@ -19,7 +19,7 @@ namespace Hunt {
 		[SerializeField] private float minOnStageTime;
 		[SerializeField] private float maxOnStageTime;
 
-		bool isCrearureOnStage;
+		bool isCreatureOnStage;
 		float creatureOffStageTimer;
 		float creatureOnStageTimer;
 		int creatureIndex;
@@ -76,12 +76,12 @@ namespace Hunt {
 			// counts down once the creature is shown.
 			creatureOffStageTimer = Random.Range( minOffStageTime, maxOffStageTime );
 			creatureOnStageTimer = Random.Range( minOnStageTime, maxOnStageTime );
-			isCrearureOnStage = false;
+			isCreatureOnStage = false;
 		}
 		//--------------------------------------------------------
 
 		void Update() {
-			if( !isCrearureOnStage ) {
+			if( !isCreatureOnStage ) {
 				creatureOffStageTimer -= Time.deltaTime;
 				// Compared with < 0, so the creature appears on the first frame after the wait,
 				// overshooting by at most one deltaTime.
@@ -92,7 +92,7 @@ namespace Hunt {
 					viewer.InitCreature( spr );
 					viewer.SetCreature( true );
 
-					isCrearureOnStage = true;
+					isCreatureOnStage = true;
 				}
 			} else { //if stage is onSatage, hilde if onStage time is ended.
 				creatureOnStageTimer -= Time.deltaTime;

@@ -26,7 +26,7 @@ namespace Hunt2d
 		[SerializeField]
 		private float maxOnStageTime;
 
-		private bool isCrearureOnStage = false;
+		private bool isCreatureOnStage = false;
 		private bool isCreatureVisible = false;
 
 		private float creatureAngle;
@@ -37,9 +37,9 @@ namespace Hunt2d
 
 		private bool isActive;
 
-		public bool IsCrearureOnStage { get { return isCrearureOnStage; } }
+		public bool IsCreatureOnStage { get { return isCreatureOnStage; } }
 
-		public float GenegalAngle { get { return AbsoluteNornalize(creatureAngle, gyro.Angle); } }
+		public float GeneralAngle { get { return AbsoluteNormalize(creatureAngle, gyro.Angle); } }
 
 		public float CreatureDistance { get { return creatureDistance; } }
 
@@ -70,7 +70,7 @@ namespace Hunt2d
 			// away from the centre.
 			creatureAngle = Random.Range(0f, 1f);
 			creatureDistance = Random.Range(0.2f, 1f);
-			isCrearureOnStage = false;
+			isCreatureOnStage = false;
 			isCreatureVisible = false;
 
 			string imageName = ThemesManager.instance.TranslationTargets.targets[PlayerSettings.activeCreature].image;
@@ -81,20 +81,20 @@ namespace Hunt2d
 		{
 			if (isActive)
 			{
-				if (!isCrearureOnStage)
+				if (!isCreatureOnStage)
 				{
 					creatureOffStageTimer -= Time.deltaTime;
 					if (creatureOffStageTimer < 0f)
 					{
-						float angle = GenegalAngle;
+						float angle = GeneralAngle;
 						radar.SetPoint(angle, creatureDistance);
 						radar.ShowPoint(true);
-						isCrearureOnStage = true;
+						isCreatureOnStage = true;
 					}
 				}
 				else
 				{
-					float angle = GenegalAngle;
+					float angle = GeneralAngle;
 					radar.SetPoint(angle, creatureDistance);
 					// Angles within 0.2 of 0 or 1 (72 degrees either side) show the creature. Show
 					// is called only when visibility changes.
@@ -132,7 +132,7 @@ namespace Hunt2d
 		/// Both inputs are fractions of a turn in [0,1), so a single +1 is enough to wrap the
 		/// difference into [0,1). For example, 0.1 - 0.3 = -0.2 becomes 0.8.
 		/// </summary>
-		private float AbsoluteNornalize(float p1, float p2)
+		private float AbsoluteNormalize(float p1, float p2)
 		{
 			float result;
 

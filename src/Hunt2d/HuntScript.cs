@@ -163,12 +163,12 @@ namespace Hunt2d
 				creatureEnvironment.SetActive(false);
 				ballManager.SetTextActive(false);
 
-				float creatureAngle = creatureEnvironment.GenegalAngle;
+				float creatureAngle = creatureEnvironment.GeneralAngle;
 				float deltaAngle = creatureAngle - angle;
 				// 0.035 of a turn is about 12.6 degrees either side of the creature, also across
 				// straight up, where the difference is nearly a whole turn. Only a creature on stage
 				// can be caught.
-				if (creatureEnvironment.IsCrearureOnStage && (Mathf.Abs(deltaAngle) < 0.035f || Mathf.Abs(deltaAngle) > 1f - 0.035f))
+				if (creatureEnvironment.IsCreatureOnStage && (Mathf.Abs(deltaAngle) < 0.035f || Mathf.Abs(deltaAngle) > 1f - 0.035f))
 				{
 					if(PlayerSettings.isSound)
 					{
