@@ -3,7 +3,7 @@ using UnityEngine;
 public class CatchEttectsControl : MonoBehaviour {
 	public GameObject cameraObj;
 	public GameObject[] AllEffect;
-	private GameObject MakedObject;
+	private GameObject effectObject;
 	private CatchEttectsControl cs;
 
 	/// <summary>
@@ -14,14 +14,14 @@ public class CatchEttectsControl : MonoBehaviour {
 	{
 		int randomIndex = Random.Range (0, AllEffect.Length);
 		destroy ();
-		MakedObject = Instantiate (AllEffect[randomIndex], AllEffect[randomIndex].transform.position, AllEffect[randomIndex].transform.rotation);
+		effectObject = Instantiate (AllEffect[randomIndex], AllEffect[randomIndex].transform.position, AllEffect[randomIndex].transform.rotation);
 		cameraObj.SetActive (true);
 	}
 	public void destroy()
 	{
 		cameraObj.SetActive (false);
-		if (MakedObject != null) {
-			Destroy (MakedObject);
+		if (effectObject != null) {
+			Destroy (effectObject);
 		}
 	}
 }

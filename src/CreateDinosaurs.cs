@@ -53,7 +53,7 @@ public class CreateDinosaurs : MonoBehaviour     {
         // copies the new dinosaur's position.
         if (din)
         {  
-            ChooseRandomDiapazon();
+            ChooseRandomRange();
             MakeRandomDinosour();
             MakeRadarPoint();
             soundEffect = true;
@@ -80,7 +80,7 @@ public class CreateDinosaurs : MonoBehaviour     {
     {
         newRadarPrefab = Instantiate(radarPrefab, newDinosour.transform.position, Quaternion.Euler(90, 0, 90));           
     }
-    public void ChooseRandomDiapazon() {
+    public void ChooseRandomRange() {
         // Gives 0 or 1, picking the far or near depth band with even odds.
         int chooseNum = Random.Range(0, 2);
         if (chooseNum == 0) {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
     {
         bool gyroscopeEnable;
         Gyroscope gyroscope;
-        GameObject camera1;
+        GameObject cameraContainer;
         Quaternion rotation;
         public float angleV = 45f;
         [SerializeField]  GameObject enemy;
@@ -15,9 +15,9 @@ using UnityEngine.UI;
         {
             // The container holds the fixed base rotation, and this object takes the gyroscope
             // attitude as its local rotation.
-            camera1 = new GameObject("CameraContainer");
-            camera1.transform.position = transform.position;
-            transform.SetParent(camera1.transform);
+            cameraContainer = new GameObject("CameraContainer");
+            cameraContainer.transform.position = transform.position;
+            transform.SetParent(cameraContainer.transform);
             gyroscopeEnable = EnableGyroscope();
             ISeeYou = GetComponent<AudioSource>();
         }
@@ -32,7 +32,7 @@ using UnityEngine.UI;
             }
 
            
-            if (OnTrigerVisible() == true) {
+            if (IsEnemyOutOfView() == true) {
                 if (ISeeYou.isPlaying == false) {
                 ISeeYou.clip = clips[0];
                 ISeeYou.Play();
@@ -47,18 +47,18 @@ using UnityEngine.UI;
             if (SystemInfo.supportsGyroscope) {
                 gyroscope = Input.gyro;
                 gyroscope.enabled = true;
-                camera1.transform.rotation = Quaternion.Euler(90f, 90f, 0);
+                cameraContainer.transform.rotation = Quaternion.Euler(90f, 90f, 0);
                 rotation = new Quaternion(0, 0, 1, 0);
                 return true;
             }
             return false;
         }
 
-  private bool OnTrigerVisible() {
+  private bool IsEnemyOutOfView() {
 
-        Quaternion rotation1 = Quaternion.LookRotation(enemy.transform.position - transform.position);
+        Quaternion enemyRotation = Quaternion.LookRotation(enemy.transform.position - transform.position);
         // Angle between the current facing and the direction to the enemy, from 0 to 180 degrees.
-        float angle = Quaternion.Angle(rotation1, transform.rotation);
+        float angle = Quaternion.Angle(enemyRotation, transform.rotation);
         // True while the enemy lies more than angleV (45 by default) off the view direction, so
         // the clip plays until the player faces it.
         if(angle > angleV)   

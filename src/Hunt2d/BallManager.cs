@@ -92,9 +92,9 @@ namespace Hunt2d
          float x = distance * Mathf.Sin(rad);
          float y = distance * Mathf.Cos(rad);
 
-         float koeff = canvasRT.rect.height;
+         float scale = canvasRT.rect.height;
 
-         Vector2 pos = new Vector2(x * koeff, y * koeff);
+         Vector2 pos = new Vector2(x * scale, y * scale);
 
          return pos;
       }

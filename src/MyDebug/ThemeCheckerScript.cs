@@ -42,12 +42,12 @@ namespace MyDebug {
 				// stay inactive.
 				GameObject button = Instantiate( originButton, parentRT );
 
-				Button gameInfo = button.GetComponent<Button>();
+				Button themeButton = button.GetComponent<Button>();
 				Text text = button.GetComponentInChildren<Text>();
 
 				// foreach gives each iteration its own element, so each button passes its own
 				// theme name.
-				gameInfo.onClick.AddListener( () => OnNewGame( element ) );
+				themeButton.onClick.AddListener( () => OnNewGame( element ) );
 				text.text = element;
 
 				button.name = element;
