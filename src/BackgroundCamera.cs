@@ -30,7 +30,7 @@ public class BackgroundCamera : MonoBehaviour {
 		image.rectTransform.localEulerAngles = new Vector3(0, 0, cwNeeded);
 		 
 		// For example, 1280/720 gives an aspect ratio of about 1.78.
-		float videoAspectRatio = (float)cam.width /(float)cam.height;
+		float videoAspectRatio = (float)cam.width / cam.height;
 		arf.aspectRatio = videoAspectRatio;
 	}
 

@@ -85,13 +85,11 @@ public class CreateDinosaurs : MonoBehaviour     {
         int chooseNum = Random.Range(0, 2);
         if (chooseNum == 0) {
             // Integer draw: -19, -18 or -17.
-            float numZ1 = Random.Range(-19, -16);
-            numZ = numZ1;
+            numZ = Random.Range(-19, -16);
         } 
         if (chooseNum > 0) {
             // Integer draw: -6, -5, -4 or -3.
-            float numZ2 = Random.Range(-6, -2);
-            numZ = numZ2;
+            numZ = Random.Range(-6, -2);
         }
     }
     public void RadarSoundEffect() {

@@ -100,7 +100,7 @@ namespace Hunt
             // Converts from camera space so the throw follows where the phone points.
             dir = Camera.main.transform.TransformDirection(dir);
 
-            rb.AddForce(dir * 50 + Vector3.up * speed / 1);
+            rb.AddForce(dir * 50 + Vector3.up * speed);
             ball.transform.parent  = parent_throw.transform;
             Invoke("Reset", 1.5f);
 

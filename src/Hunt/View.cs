@@ -45,9 +45,7 @@ namespace Hunt {
 			infoText.text = text;
 		}
 		public void PrintTotalBall( int value ) {
-			string valueText = value.ToString();
-
-			ballText.text = valueText;
+			ballText.text = value.ToString();
 
 			// Yellow for a positive count, red at zero. A negative value keeps the previous
 			// colour.

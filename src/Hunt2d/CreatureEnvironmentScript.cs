@@ -134,9 +134,7 @@ namespace Hunt2d
 		/// </summary>
 		private float AbsoluteNormalize(float p1, float p2)
 		{
-			float result;
-
-			result = p1 - p2;
+			float result = p1 - p2;
 			if (result < 0)
 			{
 				result += 1;

@@ -28,8 +28,7 @@ namespace MyDebug {
 				DirectoryInfo[] directories = directoryInfo.GetDirectories();
 
 				foreach( DirectoryInfo folder in directories ) {
-					string folderName = folder.Name;
-					names.Add( folderName );
+					names.Add( folder.Name );
 				}
 			}
 			return names;
